@@ -29,6 +29,7 @@ namespace BELLERO.Master2
 		{
 			dsTGUser ds					= new dsTGUser();
 			TGUser Mst					= new TGUser();
+			Mst.daTGUser.Fill(ds);
 			Mst.Dispose();
 			return ds;
 		}
@@ -37,6 +38,7 @@ namespace BELLERO.Master2
 		public void UpdateTGUser(dsTGUser ds)
 		{
 			TGUser Mst					= new TGUser();
+			Mst.daTGUser.Update(ds);
 			Mst.Dispose();
 		}
 	}
