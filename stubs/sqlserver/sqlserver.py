@@ -172,20 +172,8 @@ class Session(threading.Thread):
 			value = int.from_bytes(data[pos + 3:pos + 3 + count], "little", signed=True) if count else None
 			return value, pos + 3 + count
 		if kind in (0xA7, 0xE7):	# BIGVARCHAR / NVARCHAR
-			maxlen = struct.unpack_from("<H", data, pos + 1)[0]
 			pos += 8
 			encoding = "cp932" if kind == 0xA7 else "utf-16-le"
-			if maxlen == 0xFFFF:	# PLP
-				total = struct.unpack_from("<Q", data, pos)[0]
-				pos += 8
-				if total == 0xFFFFFFFFFFFFFFFF:
-					return None, pos
-				raw = b""
-				while True:
-					chunk = struct.unpack_from("<I", data, pos)[0]
-					raw, pos = raw + data[pos + 4:pos + 4 + chunk], pos + 4 + chunk
-					if chunk == 0:
-						return raw.decode(encoding), pos
 			count = struct.unpack_from("<H", data, pos)[0]
 			if count == 0xFFFF:
 				return None, pos + 2
@@ -205,11 +193,11 @@ class Session(threading.Thread):
 				cursor = self.db.execute(statement, params)
 				if cursor.description is not None:
 					rows = cursor.fetchall()
-					out += self.result_set(cursor.description, rows) + done(tok, more | DONE_COUNT, 0xC1, len(rows))
+					out += self.result_set(cursor.description, rows) + done(tok, more | DONE_COUNT, COMMANDS["SELECT"], len(rows))
 				else:
 					command = COMMANDS.get(statement.split(None, 1)[0].upper(), 0)
 					out += done(tok, more | DONE_COUNT, command, max(cursor.rowcount, 0))
-			except (sqlite3.Error, ValueError) as e:
+			except sqlite3.Error as e:
 				number = 2627 if "UNIQUE constraint" in str(e) else 50000
 				out += token(0xAA, struct.pack("<IBB", number, 1, 16) + us_varchar(str(e))
 					+ b_varchar(INSTANCE) + b_varchar("") + struct.pack("<I", 1))
