@@ -30,6 +30,21 @@ namespace BELLERO.Tests
 			Assert.Contains("::Startup", log);
 			Assert.Contains("::クライアントチャンネルの設定", log);
 			Assert.Equal(ClientFixture.ServerURL + "/Server", RemotingConfiguration.IsWellKnownClientType(typeof(Server)).ObjectUrl);
+
+			// 二度目の起動は Server の登録で例外になり、メッセージを閉じると失敗を返す
+			Timer timer	= new Timer() { Interval = 200 };
+			int shown	= 0;
+			timer.Tick	+= delegate {
+				foreach (Form frm in new ArrayList(Application.OpenForms)) { shown++; frm.Close(); }
+			};
+			timer.Start();
+			try {
+				Assert.False(SeibiShinan.StartUp.Execute());
+			}
+			finally {
+				timer.Dispose();
+			}
+			Assert.Equal(1, shown);
 		}
 
 		[Fact]
@@ -221,6 +236,7 @@ namespace BELLERO.Tests
 				Assert.Equal("data source=host\\TG;Initial Catalog=TSeibiLocal;Integrated Security=SSPI;Persist Security Info=False;workstation id=" + pool + ";packet size=4096", conn.GetLocalConnectionString());
 				Assert.Equal("TSeibiServer", conn.ServerConn.Database);
 				Assert.Equal("TSeibiLocal", conn.LocalConn.Database);
+				Assert.Equal(conn.GetServerConnectionString(), new Connections(new System.ComponentModel.Container()).ServerConn.ConnectionString);
 			}
 			finally {
 				Connections.Server	= server;

@@ -33,7 +33,8 @@ namespace ShinanUpdate
 
 		private void Form1_Load(object sender, EventArgs e)
 		{
-			SeibiShinan.StartUp.Execute();
+			// 初期化に失敗したら起動をやめる
+			if (!SeibiShinan.StartUp.Execute()) this.Close();
 		}
 	}
 }

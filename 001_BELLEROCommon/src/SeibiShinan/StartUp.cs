@@ -50,7 +50,7 @@ namespace SeibiShinan
 			// システムの初期化
 			bool isInitialized	= InitSystem(ref Comm.MainForm);
 			
-			return true;
+			return isInitialized;
 		}
 
 		/// <summary>

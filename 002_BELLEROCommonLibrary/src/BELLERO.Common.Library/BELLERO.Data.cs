@@ -37,6 +37,8 @@ namespace BELLERO.Data
 			///
 			container.Add(this);
 			InitializeComponent();
+
+			MakeConnectionString();
 		}
 
 
