@@ -356,7 +356,6 @@ namespace BELLERO.Common
 		static Comm()
 		{
 			m_AppPath = System.Windows.Forms.Application.StartupPath;
-			String str = m_AppPath.TrimEnd('\\');
 
 			try {
 				if(System.Diagnostics.Process.GetCurrentProcess().ProcessName	!= "devenv") DesignMode = false;
