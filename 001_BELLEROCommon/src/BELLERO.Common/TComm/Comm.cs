@@ -690,28 +690,28 @@ namespace BELLERO.Common
 		public static byte GetNebikiMarume(byte marumekubun)
 		{
 			// 契約上丸め区分が041なのに値引き機能では何故か違うため
-			byte	heihanma = 1;	// 四捨五入
+			byte	nebikiMarume = 1;	// 四捨五入
 			switch (marumekubun) {
 				case 1:
-					heihanma = 1;  // 切上げ円単位
+					nebikiMarume = 1;  // 切上げ円単位
 					break;
 				case 2:
-					heihanma = 3;  // 切捨
+					nebikiMarume = 3;  // 切捨
 					break;
 				case 3:
-					heihanma = 2;  // 一円切捨
+					nebikiMarume = 2;  // 一円切捨
 					break;
 				case 4:
-					heihanma = 4;
+					nebikiMarume = 4;
 					break;
 				case 5:
-					heihanma = 6;
+					nebikiMarume = 6;
 					break;
 				case 6:
-					heihanma = 5;
+					nebikiMarume = 5;
 					break;
 			}
-            return heihanma;
+            return nebikiMarume;
 		}
 
 		public static Color GetGenkaColor()
