@@ -48,9 +48,7 @@ namespace SeibiShinan
 			System.Windows.Forms.Application.ApplicationExit += new EventHandler(appHandler.ApplicationExit);
 		
 			// システムの初期化
-			bool isInitialized	= InitSystem(ref Comm.MainForm);
-			
-			return isInitialized;
+			return InitSystem(ref Comm.MainForm);
 		}
 
 		/// <summary>
