@@ -79,7 +79,7 @@ namespace SeibiShinan
 				ExceptionLog.WriteLog(ex);
 				if (ex is SocketException) {
 					SocketException SockEx = (SocketException)ex;
-					if (SockEx.ErrorCode == 10061) {
+					if (SockEx.SocketErrorCode == SocketError.ConnectionRefused) {
 						System.Windows.Forms.MessageBox.Show(null, "サーバーと接続ができませんでした。\nサーバーの状態および通信経路を確認してください。", System.Windows.Forms.MessageBoxButtons.OK);
 						return false;
 					}
